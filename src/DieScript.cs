@@ -22,8 +22,8 @@ public class DieScript : MonoBehaviour {
 		if( applayDamage && col.GetComponent<DamageManager>() )
 		{
 			col.GetComponent<DamageManager>().hp = 0;
-			// Every physics step this collider stays inside the trigger after Die adds another
-			// kill and 100 more score, so one death can be counted many times.
+			// DamageManager removes the holder at the end of the frame, so one death adds one kill
+			// and 100 score.
 			gplay.count++;
 			gplay.add+=100;
 		}
