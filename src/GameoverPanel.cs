@@ -16,6 +16,10 @@ public class GameoverPanel : MonoBehaviour {
 		kills.text = string.Empty + gplay.count;
 		score.text = string.Empty + gplay.add;
 		head_shot.text = string.Empty + head_count;
+		if(gplay.add > PlayerPrefs.GetInt("highscore"))
+		{
+			PlayerPrefs.SetInt("highscore", gplay.add);
+		}
 	}
 
 	void Awake()

@@ -274,11 +274,11 @@ public class gplay : MonoBehaviour {
     }
 
 	/// <summary>
-	/// Time.timeScale is not changed here. resume, restart_game and menu all set it back to 1
-	/// before continuing.
+	/// This stops time. resume, restart_game and menu all set it back to 1 before continuing.
 	/// </summary>
 	public void GamePause ()
 	{
+		Time.timeScale = 0;
 		gamepause.SetActive(true);
 		ShowOptions options = new ShowOptions();
 		options.resultCallback = result =>
@@ -297,7 +297,7 @@ public class gplay : MonoBehaviour {
 	public void restart_game ()
 	{
 		Time.timeScale = 1;
-        Application.LoadLevel("Sniper");
+        Application.LoadLevel(PlayerPrefs.GetInt("parent1") == 2 ? "Sniper 2" : "Sniper");
 	}
 	
 	public void menu ()

@@ -51,8 +51,8 @@ public class menu : MonoBehaviour {
 		else
 		{
 			PlayerPrefs.SetInt("sound",1);
+			s_on.SetActive(true);
 		}
-		s_on.SetActive(true);
 		// "childlocked1" and "childlocked2" hold the highest unlocked mission of each campaign.
 		// The default of 1 means only mission 1 is open on the first run.
 		if(PlayerPrefs.HasKey("childlocked1"))
