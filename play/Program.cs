@@ -100,7 +100,8 @@ public static class Host
 		Console.WriteLine("prefs: " + string.Join(", ", PlayerPrefs.values.Select(pref => pref.Key + "=" + pref.Value)));
 	}
 
-	static T[] All<T>()
+	/// <summary>The active objects, or components, of the type in the scene.</summary>
+	public static T[] All<T>()
 	{
 		return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
 	}

@@ -81,10 +81,10 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls the method on every script of this object, private ones too.</summary>
-		public void SendMessage(string methodName)
+		public void SendMessage(string methodName, object value = null)
 		{
 			foreach (MonoBehaviour script in components.OfType<MonoBehaviour>().ToList())
-				Engine.Call(script, methodName);
+				Engine.Call(script, methodName, value);
 		}
 
 		internal GameObject Copy(Transform parent)
@@ -384,17 +384,16 @@ namespace UnityEngine
 				foreach (MonoBehaviour script in fresh)
 				{
 					script.started = true;
-					Call(script, "Awake");
-					Call(script, "Start");
+					Call(script, "Awake", null);
+					Call(script, "Start", null);
 				}
 			Collider[] colliders = Object.FindObjectsOfType(typeof(Collider)).Cast<Collider>().ToArray();
 			foreach (Collider trigger in colliders.Where(collider => collider.isTrigger))
 				foreach (Collider other in colliders)
 					if (other != trigger && Vector3.Distance(trigger.transform.position, other.transform.position) < trigger.radius + other.radius)
-						foreach (MonoBehaviour script in trigger.gameObject.components.OfType<MonoBehaviour>())
-							Call(script, "OnTriggerStay", other);
+						trigger.gameObject.SendMessage("OnTriggerStay", other);
 			foreach (MonoBehaviour script in Scripts())
-				Call(script, "Update");
+				Call(script, "Update", null);
 			foreach (NavMeshAgent agent in Object.FindObjectsOfType(typeof(NavMeshAgent)))
 				agent.Move(Time.deltaTime);
 			foreach (Coroutine coroutine in coroutines.ToList())
@@ -423,14 +422,14 @@ namespace UnityEngine
 		}
 
 		/// <summary>Calls a script's method by name, private ones too; an exception is printed and the frame goes on, as in Unity.</summary>
-		internal static void Call(MonoBehaviour script, string methodName, params object[] args)
+		internal static void Call(MonoBehaviour script, string methodName, object value)
 		{
 			MethodInfo method = script.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null || script.destroyed)
 				return;
 			try
 			{
-				method.Invoke(script, method.GetParameters().Length == 0 ? null : args);
+				method.Invoke(script, method.GetParameters().Length == 0 ? null : new[] { value });
 			}
 			catch (TargetInvocationException e)
 			{

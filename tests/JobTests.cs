@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Object = UnityEngine.Object;
 
 // The engine stand-in's state is static.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -24,18 +23,13 @@ public class JobTests
 			Host.Command(line);
 	}
 
-	static T[] All<T>()
-	{
-		return Object.FindObjectsOfType(typeof(T)).Cast<T>().ToArray();
-	}
-
 	/// <summary>Starts the game with mission n of the campaign unlocked, and opens it from the menu.</summary>
 	static gplay Mission(int campaign, int n)
 	{
 		PlayerPrefs.SetInt("childlocked" + campaign, n);
 		Host.Start();
 		Play("tap start", "tap mission_" + campaign, "tap child" + campaign + " " + n, "wait 0.1");
-		return All<gplay>()[0];
+		return Host.All<gplay>()[0];
 	}
 
 	static void Reload(string scene)
@@ -48,7 +42,7 @@ public class JobTests
 	public void MenuOpensWithFirstRunDefaultsLocksAndHighScore()
 	{
 		Host.Start();
-		menu m = All<menu>()[0];
+		menu m = Host.All<menu>()[0];
 		Assert.Equal(new[] { 1, 1, 1, 0 }, new[] { "sound", "childlocked1", "childlocked2", "highscore" }.Select(PlayerPrefs.GetInt));
 		Assert.True(m.childlock1[0].activeSelf && m.childlock2[0].activeSelf);
 		Assert.Equal("0", m.high_score.text);
@@ -56,7 +50,7 @@ public class JobTests
 		PlayerPrefs.SetInt("childlocked1", 3);
 		PlayerPrefs.SetInt("highscore", 700);
 		Reload("Menu");
-		m = All<menu>()[0];
+		m = Host.All<menu>()[0];
 		Assert.Equal(new[] { false, false, true }, m.childlock1.Take(3).Select(l => l.activeSelf));
 		Assert.Equal(3, PlayerPrefs.GetInt("childlocked1"));
 		Assert.Equal("700", m.high_score.text);
@@ -69,14 +63,14 @@ public class JobTests
 	public void SoundButtonsToggleTheSettingAndEverySourceFollows()
 	{
 		Host.Start();
-		menu m = All<menu>()[0];
+		menu m = Host.All<menu>()[0];
 		AudioSource music = GameObject.Find("music").GetComponent<AudioSource>();
 		Play("tap soundon");
 		Assert.Equal(0, PlayerPrefs.GetInt("sound"));
 		Assert.True(m.audio.mute && music.mute && m.s_of.activeSelf && !m.s_on.activeSelf);
 
 		Reload("Menu");
-		m = All<menu>()[0];
+		m = Host.All<menu>()[0];
 		Assert.True(m.s_of.activeSelf && !m.s_on.activeSelf);
 
 		Play("tap soundof");
@@ -108,7 +102,7 @@ public class JobTests
 	public void MenuPanelsShowAndHide()
 	{
 		Host.Start();
-		menu m = All<menu>()[0];
+		menu m = Host.All<menu>()[0];
 		Play("tap start");
 		Assert.True(m.level.activeSelf);
 		Play("tap mission_2");
@@ -169,13 +163,13 @@ public class JobTests
 		Assert.Equal(0, PlayerPrefs.GetInt("Missioncomplete"));
 		Play("wait 3.1");
 		Assert.Equal("gameover", Application.loadedLevelName);
-		Assert.True(All<GameoverPanel>()[0].G_Overpanel.activeSelf);
+		Assert.True(Host.All<GameoverPanel>()[0].G_Overpanel.activeSelf);
 
 		Mission(1, 1);
 		gplay.playerHealth = 0;
 		Play("wait 0.1");
 		Assert.Equal(0, PlayerPrefs.GetInt("Missioncomplete"));
-		Assert.Equal(0, All<gplay>()[0].healthBar.width);
+		Assert.Equal(0, Host.All<gplay>()[0].healthBar.width);
 	}
 
 	[Theory]
@@ -224,9 +218,9 @@ public class JobTests
 	public void SpawnersInstantiateTheCurrentMissionsEnemies()
 	{
 		Mission(1, 3);
-		Assert.Equal(4, All<enemyController>().Length);
+		Assert.Equal(4, Host.All<enemyController>().Length);
 		Mission(2, 2);
-		Assert.Equal(3, All<enemyController>().Length);
+		Assert.Equal(3, Host.All<enemyController>().Length);
 
 		Reload("gameover");
 		GameObject group = new GameObject("group");
@@ -235,7 +229,7 @@ public class JobTests
 		new GameObject("inst").AddComponent<inst>().enemies = new[] { group };
 		PlayerPrefs.SetInt("Currentchild1", 1);
 		Play("wait 0.1");
-		Assert.Equal("group(Clone)", All<DamageManager>().Single().name);
+		Assert.Equal("group(Clone)", Host.All<DamageManager>().Single().name);
 	}
 
 	[Fact]
@@ -243,12 +237,12 @@ public class JobTests
 	{
 		Mission(2, 1);
 		Play("wait 1");
-		Assert.All(All<enemyController>(), enemy => Assert.Contains(enemy.transform.position, enemy.agentDesitnationTarget.Take(2).Select(cover => cover.transform.position)));
+		Assert.All(Host.All<enemyController>(), enemy => Assert.Contains(enemy.transform.position, enemy.agentDesitnationTarget.Take(2).Select(cover => cover.transform.position)));
 		Assert.Equal(375, gplay.playerHealth);
 		Play("alert", "wait 3");
 		Assert.InRange(gplay.playerHealth, 300, 373);
 		Assert.Equal(0, (375 - gplay.playerHealth) % 2);
-		Assert.Equal(gplay.playerHealth, All<gplay>()[0].healthBar.width);
+		Assert.Equal(gplay.playerHealth, Host.All<gplay>()[0].healthBar.width);
 	}
 
 	[Theory]
@@ -267,7 +261,7 @@ public class JobTests
 	{
 		Mission(1, 2);
 		Play("blast");
-		Assert.Equal(2, All<DamageManager>().Length);
+		Assert.Equal(2, Host.All<DamageManager>().Length);
 		Play("wait 1");
 		Assert.Equal(1, gplay.count);
 		Assert.Equal(100, gplay.add);
@@ -288,14 +282,14 @@ public class JobTests
 	{
 		Mission(1, 1);
 		Play("blast", "blast", "wait 3.1");
-		GameoverPanel results = All<GameoverPanel>()[0];
+		GameoverPanel results = Host.All<GameoverPanel>()[0];
 		Assert.True(results.Missioncomplatepanel.activeSelf && !results.G_Overpanel.activeSelf);
 		Assert.Equal(new[] { "2", "200", "0" }, new[] { results.kills.text, results.score.text, results.head_shot.text });
 		Assert.Equal(200, PlayerPrefs.GetInt("highscore"));
 		Play("tap nextLevelMethod", "wait 0.1");
 		Assert.Equal("Sniper", Application.loadedLevelName);
 		Assert.Equal(new[] { 2, 2 }, new[] { PlayerPrefs.GetInt("childlocked1"), PlayerPrefs.GetInt("Currentchild1") });
-		Assert.Equal(3, All<enemyController>().Length);
+		Assert.Equal(3, Host.All<enemyController>().Length);
 
 		PlayerPrefs.SetInt("childlocked2", 3);
 		PlayerPrefs.SetInt("parent1", 2);
