@@ -19,11 +19,11 @@ public class DieScript : MonoBehaviour {
 	
 	void OnTriggerStay( Collider col )
 	{
-		if( applayDamage && col.GetComponent<DamageManager>() )
+		if( applayDamage && col.GetComponent<DamageManager>() && col.GetComponent<DamageManager>().hp > 0 )
 		{
 			col.GetComponent<DamageManager>().hp = 0;
-			// DamageManager removes the holder at the end of the frame, so one death adds one kill
-			// and 100 score.
+			// Only a living holder is counted, so a death adds one kill and 100 score however many
+			// physics steps the body stays in the trigger.
 			gplay.count++;
 			gplay.add+=100;
 		}

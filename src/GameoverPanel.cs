@@ -83,9 +83,9 @@ public class GameoverPanel : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt("childlocked1",PlayerPrefs.GetInt("childlocked1"));
 			}
-			// Advances the current level with no upper bound; the spawner then indexes its enemies
+			// Advances the current level up to the last, 8; the spawner then indexes its enemies
 			// array with this value.
-			PlayerPrefs.SetInt("Currentchild1", PlayerPrefs.GetInt("Currentchild1")+1 );
+			PlayerPrefs.SetInt("Currentchild1", Mathf.Min(PlayerPrefs.GetInt("Currentchild1")+1, 8) );
 			Application.LoadLevel("Sniper");
 		}
 		else if(PlayerPrefs.GetInt("parent1")== 2)
@@ -99,7 +99,7 @@ public class GameoverPanel : MonoBehaviour {
 			{
 				PlayerPrefs.SetInt("childlocked2",PlayerPrefs.GetInt("childlocked2"));
 			}
-			PlayerPrefs.SetInt("Currentchild2", PlayerPrefs.GetInt("Currentchild2")+1 );
+			PlayerPrefs.SetInt("Currentchild2", Mathf.Min(PlayerPrefs.GetInt("Currentchild2")+1, 8) );
 			Application.LoadLevel("Sniper 2");
 			
 		}

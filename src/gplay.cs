@@ -178,47 +178,48 @@ public class gplay : MonoBehaviour {
             StartCoroutine(wait());
             PlayerPrefs.SetInt("Missioncomplete", 0);
         }
-        // Kill targets for missions 1..8 are 2, 3, 4, 7, 7, 8, 10 and 15, tested with ==. These
-        // checks come after the timeout and health checks, so a frame that meets both stores 1.
+        // Kill targets for missions 1..8 are 2, 3, 4, 7, 7, 8, 10 and 15, tested with >=, so two
+        // kills in one frame that pass the target still win. These checks come after the timeout
+        // and health checks, so a frame that meets both stores 1.
         if (PlayerPrefs.GetInt("parent1") == 1)
         {
-            if (count == 2 && PlayerPrefs.GetInt("Currentchild1") == 1)
+            if (count >= 2 && PlayerPrefs.GetInt("Currentchild1") == 1)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 3 && PlayerPrefs.GetInt("Currentchild1") == 2)
+            if (count >= 3 && PlayerPrefs.GetInt("Currentchild1") == 2)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 4 && PlayerPrefs.GetInt("Currentchild1") == 3)
+            if (count >= 4 && PlayerPrefs.GetInt("Currentchild1") == 3)
             {
                 PlayerPrefs.SetInt("Missioncomplete", 1);
                 StartCoroutine(wait());
             }
 
-            if (count == 7 && PlayerPrefs.GetInt("Currentchild1") == 4)
+            if (count >= 7 && PlayerPrefs.GetInt("Currentchild1") == 4)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 7 && PlayerPrefs.GetInt("Currentchild1") == 5)
+            if (count >= 7 && PlayerPrefs.GetInt("Currentchild1") == 5)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 8 && PlayerPrefs.GetInt("Currentchild1") == 6)
+            if (count >= 8 && PlayerPrefs.GetInt("Currentchild1") == 6)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 10 && PlayerPrefs.GetInt("Currentchild1") == 7)
+            if (count >= 10 && PlayerPrefs.GetInt("Currentchild1") == 7)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 15 && PlayerPrefs.GetInt("Currentchild1") == 8)
+            if (count >= 15 && PlayerPrefs.GetInt("Currentchild1") == 8)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
@@ -229,43 +230,43 @@ public class gplay : MonoBehaviour {
         // The second campaign uses the same kill targets as the first.
         if (PlayerPrefs.GetInt("parent1") == 2)
         {
-            if (count == 2 && PlayerPrefs.GetInt("Currentchild2") == 1)
+            if (count >= 2 && PlayerPrefs.GetInt("Currentchild2") == 1)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 3 && PlayerPrefs.GetInt("Currentchild2") == 2)
+            if (count >= 3 && PlayerPrefs.GetInt("Currentchild2") == 2)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 4 && PlayerPrefs.GetInt("Currentchild2") == 3)
+            if (count >= 4 && PlayerPrefs.GetInt("Currentchild2") == 3)
             {
                 PlayerPrefs.SetInt("Missioncomplete", 1);
                 StartCoroutine(wait());
             }
 
-            if (count == 7 && PlayerPrefs.GetInt("Currentchild2") == 4)
+            if (count >= 7 && PlayerPrefs.GetInt("Currentchild2") == 4)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 7 && PlayerPrefs.GetInt("Currentchild2") == 5)
+            if (count >= 7 && PlayerPrefs.GetInt("Currentchild2") == 5)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 8 && PlayerPrefs.GetInt("Currentchild2") == 6)
+            if (count >= 8 && PlayerPrefs.GetInt("Currentchild2") == 6)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 10 && PlayerPrefs.GetInt("Currentchild2") == 7)
+            if (count >= 10 && PlayerPrefs.GetInt("Currentchild2") == 7)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);
             }
-            if (count == 15 && PlayerPrefs.GetInt("Currentchild2") == 8)
+            if (count >= 15 && PlayerPrefs.GetInt("Currentchild2") == 8)
             {
                 StartCoroutine(wait());
                 PlayerPrefs.SetInt("Missioncomplete", 1);

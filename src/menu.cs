@@ -42,6 +42,7 @@ public class menu : MonoBehaviour {
 			if(PlayerPrefs.GetInt("sound")==0)
 			{
 				s_of.SetActive(true);
+				audio.mute = true;
 			}	
 			if(PlayerPrefs.GetInt("sound")==1)
 			{

@@ -71,7 +71,7 @@ public class JobTests
 
 		Reload("Menu");
 		m = Host.All<menu>()[0];
-		Assert.True(m.s_of.activeSelf && !m.s_on.activeSelf);
+		Assert.True(m.s_of.activeSelf && !m.s_on.activeSelf && m.audio.mute);
 
 		Play("tap soundof");
 		Assert.Equal(1, PlayerPrefs.GetInt("sound"));
@@ -153,6 +153,13 @@ public class JobTests
 		Assert.Equal("Sniper", Application.loadedLevelName);
 		Play("wait 0.3");
 		Assert.Equal("gameover", Application.loadedLevelName);
+
+		// Two kills in one frame can pass the target.
+		PlayerPrefs.SetInt("Missioncomplete", 0);
+		Mission(1, 1);
+		gplay.count = 3;
+		Play("wait 0.1");
+		Assert.Equal(1, PlayerPrefs.GetInt("Missioncomplete"));
 	}
 
 	[Fact]
@@ -262,9 +269,13 @@ public class JobTests
 		Mission(1, 2);
 		Play("blast");
 		Assert.Equal(2, Host.All<DamageManager>().Length);
+		// A body that stays in the trigger for two physics steps in one frame is counted once.
+		GameObject barrel = GameObject.Find("barrel 2");
+		barrel.SendMessage("Die");
+		barrel.SendMessage("OnTriggerStay", GameObject.Find("enemy 2").GetComponent<Collider>());
 		Play("wait 1");
-		Assert.Equal(1, gplay.count);
-		Assert.Equal(100, gplay.add);
+		Assert.Equal(2, gplay.count);
+		Assert.Equal(200, gplay.add);
 	}
 
 	[Fact]
@@ -303,6 +314,13 @@ public class JobTests
 		Reload("gameover");
 		Play("tap restartPanel");
 		Assert.Equal("Sniper 2", Application.loadedLevelName);
+
+		// Next level after the last mission replays it.
+		PlayerPrefs.SetInt("Currentchild2", 8);
+		Reload("gameover");
+		Play("tap nextLevelMethod", "wait 0.1");
+		Assert.Equal(8, PlayerPrefs.GetInt("Currentchild2"));
+		Assert.Equal(15, Host.All<enemyController>().Length);
 		Reload("gameover");
 		Play("tap mainMenuPanel");
 		Assert.Equal("Menu", Application.loadedLevelName);
