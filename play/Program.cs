@@ -116,7 +116,7 @@ public static class Host
 	}
 
 	/// <summary>
-	/// An inactive template a mission, with as many enemies as its kill target in a ring round the player.
+	/// An inactive template for a mission, with as many enemies as its kill target in a ring round the player.
 	/// Each enemy has two cover points beside it and a barrel behind it whose trigger covers all three.
 	/// </summary>
 	static GameObject[] Groups()

@@ -7,7 +7,7 @@ using Xunit;
 // The engine stand-in's state is static.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>One test a job of ../shared/jobs.md, played through the host's scenes and commands, then the branches they rest on.</summary>
+/// <summary>One test a job the game offers, played through the host's scenes and commands, then the branches they rest on.</summary>
 public class JobTests
 {
 	public JobTests()
